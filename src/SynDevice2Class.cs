@@ -39,5 +39,9 @@ namespace SolviVia
         public virtual extern void SetGestureActionNotification([In] uint dwProcId, [In, MarshalAs(UnmanagedType.Interface)] _ISynGestureActionEvents pConnection, [In] int lValue, [In] int lValueEx);
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         public virtual extern void SetPropertyEx([In] int lSpecifier, [In, MarshalAs(UnmanagedType.LPArray, SizeParamIndex=0, SizeConst=2)] int[] lValue);
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        public virtual extern void add_OnSynGestureActionEvent(_ISynGestureActionEvents_OnSynGestureActionEventEventHandler handler);
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        public virtual extern void remove_OnSynGestureActionEvent(_ISynGestureActionEvents_OnSynGestureActionEventEventHandler handler);
     }
 }

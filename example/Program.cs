@@ -1,0 +1,27 @@
+namespace SolviVia.Example
+{
+    using System;
+
+    /// <summary>
+    /// Shows the touchpad's settings through the library.
+    /// </summary>
+    public static class Program
+    {
+        const int Sensitivity = 2, Name = 100;
+
+        public static void Main()
+        {
+            SynDevice2 device = new SynDevice2();
+            device.Select(1);
+            string name;
+            device.GetStringProperty(Name, out name);
+            int value = 0, start;
+            device.GetProperty(Sensitivity, ref value);
+            Console.WriteLine("Touchpad: " + name + ", sensitivity " + value);
+            device.SetProperty(Sensitivity, value + 3);
+            device.GetProperty(Sensitivity, ref value);
+            device.GetPropertyDefault(Sensitivity, out start);
+            Console.WriteLine("Sensitivity now " + value + " (default " + start + ")");
+        }
+    }
+}
