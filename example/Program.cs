@@ -1,13 +1,20 @@
 namespace SolviVia.Example
 {
     using System;
+    using System.Runtime.InteropServices;
 
     /// <summary>
-    /// Shows the touchpad's settings through the library.
+    /// Shows the touchpad's settings, a plugin action on one of its zones and its gestures.
     /// </summary>
     public static class Program
     {
         const int Sensitivity = 2, Name = 100, Zone = 1;
+
+        /// <summary>
+        /// The stand-in's way to play a gesture; on the real host the touchpad does.
+        /// </summary>
+        [DllImport("ole32")]
+        static extern void PlayGesture(int type, int size, byte[] data);
 
         public static void Main()
         {
@@ -38,6 +45,21 @@ namespace SolviVia.Example
             device.GetPluginAction(Zone, out plugin, out action);
             plugin.GetActionName(action, out name);
             Console.WriteLine("Zone " + Zone + " holds the action " + name);
+
+            device.SetGestureActionNotification(0, new GestureSink(), 0, 0);
+            PlayGesture(1, 2, new byte[] { 10, 20 });
+            PlayGesture(2, 1, new byte[] { 30 });
+        }
+    }
+
+    /// <summary>
+    /// The example's own notification sink: prints each gesture that arrives.
+    /// </summary>
+    public class GestureSink : _ISynGestureActionEvents
+    {
+        public void OnSynGestureActionEvent(int type, int size, ref byte data)
+        {
+            Console.WriteLine("Gesture " + type + ": " + size + " bytes, the first " + data);
         }
     }
 }

@@ -24,6 +24,29 @@ namespace SolviVia
         }
         #endregion
 
+        #region Destructor
+
+        /// <summary>
+        /// Unadvises every sink still in the list and releases the connection point.
+        /// </summary>
+        ~_ISynGestureActionEvents_EventProvider()
+        {
+            lock (this)
+            {
+                if (this.m_ConnectionPoint != null)
+                {
+                    foreach (_ISynGestureActionEvents_SinkHelper oSink in this.m_aEventSinkHelpers)
+                    {
+                        this.m_ConnectionPoint.Unadvise(oSink.m_dwCookie);
+                    }
+                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                    this.m_ConnectionPoint = null;
+                    this.m_aEventSinkHelpers = null;
+                }
+            }
+        }
+        #endregion
+
         #region Private functions
 
         /// <summary>
