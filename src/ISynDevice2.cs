@@ -6,10 +6,10 @@ namespace SolviVia
     using System.Runtime.InteropServices.ComTypes;
 
     /// <summary>
-    /// The interface is IUnknown-based (InterfaceType 1), so the method order here must match the
+    /// The interface is IUnknown-based, so the method order here must match the
     /// native vtable exactly.
     /// </summary>
-    [ComImport, InterfaceType((short) 1), Guid("4FF2C59B-0D34-42F1-A3FC-43ABC2EB70C7")]
+    [ComImport, InterfaceType(ComInterfaceType.InterfaceIsIUnknown), Guid("4FF2C59B-0D34-42F1-A3FC-43ABC2EB70C7")]
     public interface ISynDevice2
     {
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]

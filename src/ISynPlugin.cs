@@ -7,7 +7,7 @@ namespace SolviVia
     /// <summary>
     /// IUnknown-based interface whose declaration order must stay aligned with the native vtable.
     /// </summary>
-    [ComImport, Guid("FB16AA71-F2DD-45CF-9B1B-1C5F732A4B21"), InterfaceType((short) 1)]
+    [ComImport, Guid("FB16AA71-F2DD-45CF-9B1B-1C5F732A4B21"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
     public interface ISynPlugin
     {
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]

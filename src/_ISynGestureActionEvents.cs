@@ -8,7 +8,7 @@ namespace SolviVia
     /// Outgoing event interface implemented by the sink helper. Its single slot must stay in this
     /// position for the driver's calls.
     /// </summary>
-    [ComImport, Guid("513F1384-1B4E-4533-975D-42C787668C08"), InterfaceType((short) 1)]
+    [ComImport, Guid("513F1384-1B4E-4533-975D-42C787668C08"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
     public interface _ISynGestureActionEvents
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
