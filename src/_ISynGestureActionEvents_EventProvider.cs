@@ -55,14 +55,12 @@ namespace SolviVia
         /// </summary>
         private void Init()
         {
-            Guid gGuid;
             IConnectionPoint pCP = null;
-            byte[] Temp = new byte[] { 0x84, 0x13, 0x3F, 0x51, 0x4E, 0x1B, 0x33, 0x45, 0x97, 0x5D, 0x42, 0xC7, 0x87, 0x66, 0x8C, 0x08 };
-            gGuid = new Guid(Temp);
+            Guid gGuid = new Guid(new byte[] { 0x84, 0x13, 0x3F, 0x51, 0x4E, 0x1B, 0x33, 0x45, 0x97, 0x5D, 0x42, 0xC7, 0x87, 0x66, 0x8C, 0x08 });
             // Throws if the source does not expose this event interface, leaving the connection
             // point null so a later add retries.
             this.m_ConnectionPointContainer.FindConnectionPoint(ref gGuid, out pCP);
-            this.m_ConnectionPoint = (IConnectionPoint) pCP;
+            this.m_ConnectionPoint = pCP;
             // A new list replaces any earlier one, which is consistent because the list is set to
             // null whenever the connection point is released.
             this.m_aEventSinkHelpers = new ArrayList();
