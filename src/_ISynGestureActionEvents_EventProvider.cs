@@ -136,8 +136,8 @@ namespace SolviVia
         }
 
          /// <summary>
-         /// Calls the base Finalize through reflection, then suppresses the finalizer so it does
-         /// not run a second time.
+         /// Runs the destructor above through a reflection call of Finalize, then suppresses the
+         /// finalizer so it does not run a second time.
          /// </summary>
          public void Dispose()
          {
