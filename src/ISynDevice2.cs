@@ -6,8 +6,8 @@ namespace SolviVia
     using System.Runtime.InteropServices.ComTypes;
 
     /// <summary>
-    /// The interface is IUnknown-based, so the method order here must match the
-    /// native vtable exactly.
+    /// The interface is IUnknown-based, so the method order here must match the native vtable
+    /// exactly.
     /// </summary>
     [ComImport, InterfaceType(ComInterfaceType.InterfaceIsIUnknown), Guid("4FF2C59B-0D34-42F1-A3FC-43ABC2EB70C7")]
     public interface ISynDevice2
